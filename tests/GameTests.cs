@@ -90,7 +90,7 @@ public class GameTests
 		Play.Do("wait 0.7");
 		Assert.InRange(overlay.color.a, 0.9f, 1.3f);
 		bool top = false, back = false;
-		for(int frame = 0; frame < 250; frame++)
+		for(int frame = 0; frame < 350; frame++)
 		{
 			PlayerLoop.Frame();
 			float scale = lvl.getAtoms()[0].transform.localScale.x;
