@@ -198,13 +198,11 @@ namespace UnityEngine
 	{
 		public Vector3 position;
 		public Vector3 localScale = new Vector3(1, 1, 1);
-		internal Transform parent;
 		internal List<Transform> children = new List<Transform>();
 
-		public void SetParent(Transform p)
+		public void SetParent(Transform parent)
 		{
-			parent = p;
-			p?.children.Add(this);
+			parent?.children.Add(this);
 		}
 
 		internal override Component Copy()
