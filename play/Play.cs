@@ -29,12 +29,11 @@ public static class Play
 		Screen.height = 720;
 		SceneManager.AddScene("Combine", buildCombine);
 		SceneManager.LoadScene(0);
-		PlayerLoop.Frame();
-		PlayerLoop.Frame();
+		frame();
 	}
 
 	/// <summary>
-	/// One typed command, then one frame.
+	/// One typed command, then one frame, and one more to start a scene that it loaded.
 	/// </summary>
 	public static void Do (string command)
 	{
@@ -55,6 +54,14 @@ public static class Play
 		default: Console.WriteLine("commands: move X Y, down B, up B, key NAME, wait S, show"); break;
 		}
 		if(PlayerLoop.running)
+		{
+			frame();
+		}
+	}
+
+	static void frame ()
+	{
+		if(PlayerLoop.Frame())
 		{
 			PlayerLoop.Frame();
 		}

@@ -473,9 +473,10 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// Runs the pending Starts, then the Updates, then clears input's one-frame states, then any scene load.
+		/// Runs the pending Starts, then the Updates, then clears input's one-frame states, then any scene load;
+		/// true when a scene was loaded.
 		/// </summary>
-		public static void Frame()
+		public static bool Frame()
 		{
 			while(starting.Count > 0)
 			{
@@ -495,7 +496,7 @@ namespace UnityEngine
 				}
 			}
 			Input.EndFrame(false);
-			SceneManager.Load();
+			return SceneManager.Load();
 		}
 
 		/// <summary>
@@ -574,16 +575,17 @@ namespace UnityEngine.SceneManagement
 		/// <summary>
 		/// Every object not kept by DontDestroyOnLoad is destroyed and the scene is built anew.
 		/// </summary>
-		internal static void Load()
+		internal static bool Load()
 		{
 			if(loading < 0)
 			{
-				return;
+				return false;
 			}
 			PlayerLoop.scene.RemoveAll(o => !o.kept);
 			Action build = scenes[loading].build;
 			loading = -1;
 			build();
+			return true;
 		}
 	}
 }

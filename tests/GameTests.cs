@@ -49,7 +49,6 @@ public class GameTests
 	static void level(string key)
 	{
 		Play.Do("key " + key);
-		PlayerLoop.Frame();
 		layApart();
 	}
 
