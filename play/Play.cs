@@ -68,7 +68,7 @@ public static class Play
 	}
 
 	/// <summary>
-	/// Made in the order the Starts need: TaskDisplay before LvlInfo, ProcessDisplay after it.
+	/// Made in the order the Starts need: TaskDisplay before LvlInfo.
 	/// </summary>
 	static void buildCombine ()
 	{
@@ -85,6 +85,7 @@ public static class Play
 		new GameObject("Canvas");
 
 		text("TaskText", 200, 650).AddComponent<TaskDisplay>();
+		text("ProcessDisplayText", 200, 400).AddComponent<ProcessDisplay>();
 		text("Hint", 640, 60).AddComponent<hintManager>();
 		text("WinText", 640, 360).GetComponent<Text>().enabled = false;
 		text("LostText", 640, 360).GetComponent<Text>().enabled = false;
@@ -101,8 +102,6 @@ public static class Play
 		LvlInfo lvl = new GameObject("LevelInformations").AddComponent<LvlInfo>();
 		lvl.atom = atom;
 		lvl.atomText = atomText;
-
-		text("ProcessDisplayText", 200, 400).AddComponent<ProcessDisplay>();
 
 		// Blank placeholders, one a level; the click point is (1100, 350).
 		GameObject woman = ui("Woman", 1200, 150);

@@ -11,7 +11,7 @@ public class LevelNumber : MonoBehaviour {
 		DontDestroyOnLoad(this);
 		if(FindObjectsOfType(GetType()).Length > 1)
 		{
-			Destroy(gameObject);
+			DestroyImmediate(gameObject);
 		}
 	}
 	// Use this for initialization

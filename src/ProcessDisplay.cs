@@ -48,8 +48,8 @@ public class ProcessDisplay : MonoBehaviour {
 
 		characteristics = new string[types];
 
-		// Replaces the colour table taken in Start with empty entries of the same count.
-		hex = new string[types];
+		// Takes the level's colour table here too, as LvlInfo has set it before calling this.
+		hex = GameObject.Find("LevelInformations").GetComponent<LvlInfo>().getHex();
 	}
 
 	/// <summary>
@@ -116,10 +116,10 @@ public class ProcessDisplay : MonoBehaviour {
 					case 2: typeTexts[i] = "BLONDE HAIRCOLOR"; break;
 					case 3: typeTexts[i] = "BLACK HAIRCOLOR"; break;
 					case 4: typeTexts[i] = "RED HAIRCOLOR"; break;
-					case 5: typeTexts[i] = "GREY EYECOLOR"; break;
-					case 6: typeTexts[i] = "BLONDE-RED EYECOLOR"; break;
+					case 5: typeTexts[i] = "GREY HAIRCOLOR"; break;
+					case 6: typeTexts[i] = "BLONDE-RED HAIRCOLOR"; break;
 					
-					default: typeTexts[i] = "RANDOM EYECOLOR"; break;
+					default: typeTexts[i] = "RANDOM HAIRCOLOR"; break;
 				}
 			}
 		}
@@ -140,7 +140,7 @@ public class ProcessDisplay : MonoBehaviour {
 					case 5: typeTexts[i] = "LINGUISTIC TALENT"; break;
 					case 6: typeTexts[i] = "MANIPULATIVE TALENT"; break;
 					
-					default: typeTexts[i] = "RANDOM EYECOLOR"; break;
+					default: typeTexts[i] = "RANDOM TALENT"; break;
 				}
 			}
 		}
@@ -161,7 +161,7 @@ public class ProcessDisplay : MonoBehaviour {
 					case 5: typeTexts[i] = "GENUIS"; break;
 					case 6: typeTexts[i] = "ASPERGER SYNDROME"; break;
 					
-					default: typeTexts[i] = "RANDOM EYECOLOR"; break;
+					default: typeTexts[i] = "RANDOM INTELLIGENCE"; break;
 				}
 			}
 		}
@@ -182,7 +182,7 @@ public class ProcessDisplay : MonoBehaviour {
 					case 5: typeTexts[i] = "NATIVE AMERICAN"; break;
 					case 6: typeTexts[i] = "INDIAN"; break;
 					
-					default: typeTexts[i] = "RANDOM EYECOLOR"; break;
+					default: typeTexts[i] = "RANDOM ETHNICITY"; break;
 				}
 			}
 		}
@@ -195,7 +195,7 @@ public class ProcessDisplay : MonoBehaviour {
 			{
 				switch(types[i])
 				{
-					case 0: typeTexts[i] = "RANDOM EYECOLOR"; break;
+					case 0: typeTexts[i] = "RANDOM GENDER"; break;
 					case 1: typeTexts[i] = "GIRL"; break;
 					case 2: typeTexts[i] = "BOY"; break;
 					case 3: typeTexts[i] = "IDENTICAL TWINS"; break;
@@ -203,7 +203,7 @@ public class ProcessDisplay : MonoBehaviour {
 					case 5: typeTexts[i] = "DYZIGOTIC TWINS"; break;
 					case 6: typeTexts[i] = "DRIPLETS"; break;
 					
-					default: typeTexts[i] = "RANDOM EYECOLOR"; break;
+					default: typeTexts[i] = "RANDOM GENDER"; break;
 				}
 			}
 		}
@@ -224,7 +224,7 @@ public class ProcessDisplay : MonoBehaviour {
 					case 5: typeTexts[i] = "MILKCHOCOLATE SKINCOLOR"; break;
 					case 6: typeTexts[i] = "RED SKINCOLOR"; break;
 					
-					default: typeTexts[i] = "RANDOM EYECOLOR"; break;
+					default: typeTexts[i] = "RANDOM SKINCOLOR"; break;
 				}
 			}
 		}

@@ -33,6 +33,14 @@ namespace UnityEngine
 			}
 		}
 
+		/// <summary>
+		/// Destroy above already acts at once here.
+		/// </summary>
+		public static void DestroyImmediate(Object obj)
+		{
+			Destroy(obj);
+		}
+
 		public static void DontDestroyOnLoad(Object obj)
 		{
 			((obj as Component)?.gameObject ?? (GameObject)obj).kept = true;
