@@ -22,7 +22,7 @@ public class AtomStats : MonoBehaviour
 	private GameObject[] connectingLines;
 	public GameObject Line;
 
-	private bool searchedSelf;
+	private bool visited;
 
 	void Start () {
 		lvl = GameObject.Find("LevelInformations").GetComponent<LvlInfo>();
@@ -43,7 +43,7 @@ public class AtomStats : MonoBehaviour
 		y = y_Temp;
 		text = txt;
 		function = funct;
-		searchedSelf = false;
+		visited = false;
 
 		pointlight = GetComponentInChildren<Light>();
 
@@ -220,12 +220,12 @@ public class AtomStats : MonoBehaviour
 
 	public bool getVisited()
 	{
-		return searchedSelf;
+		return visited;
 	}
 
 	public void setVisited(bool b)
 	{
-		searchedSelf = b;
+		visited = b;
 	}
 
 	void pulsateSmaller ()

@@ -15,7 +15,7 @@ public class LvlInfo : MonoBehaviour {
 
 	private int AtomsCount, totalTypes;
 
-	private GameObject[] searchingTest;
+	private GameObject[] foundAtoms;
 
 	private int firstConnectedAtom;
 
@@ -104,7 +104,7 @@ public class LvlInfo : MonoBehaviour {
 
 		firstConnectedAtom = -1;
 
-		searchingTest = new GameObject[AtomsCount];
+		foundAtoms = new GameObject[AtomsCount];
 
 		processDisplay = GameObject.Find("ProcessDisplayText").GetComponent<ProcessDisplay>();
 		processDisplay.setTotalTypes(totalTypes);
@@ -164,7 +164,7 @@ public class LvlInfo : MonoBehaviour {
 
 	/// <summary>
 	/// Depth-first walk that marks nodes visited and gathers every node reachable from nod into
-	/// searchingTest.
+	/// foundAtoms.
 	/// </summary>
 	void searchGraph (GameObject nod)
 	{
@@ -172,25 +172,25 @@ public class LvlInfo : MonoBehaviour {
 
 		atom.setVisited(true);
 
-		bool isInSearchingTest_Already = false;
-		for(int i = 0; i < searchingTest.Length; i++)
+		bool alreadyFound = false;
+		for(int i = 0; i < foundAtoms.Length; i++)
 		{
-			if(searchingTest[i] != null)
+			if(foundAtoms[i] != null)
 			{
-				if(searchingTest[i] == nod)
+				if(foundAtoms[i] == nod)
 				{
-					isInSearchingTest_Already = true;
+					alreadyFound = true;
 					break;
 				}
 			}
 		}
-		if(!isInSearchingTest_Already)
+		if(!alreadyFound)
 		{
-			for(int i = 0; i < searchingTest.Length; i++)
+			for(int i = 0; i < foundAtoms.Length; i++)
 			{
-				if(searchingTest[i] == null)
+				if(foundAtoms[i] == null)
 				{
-					searchingTest[i] = nod;
+					foundAtoms[i] = nod;
 					break;
 				}
 			}
@@ -213,7 +213,7 @@ public class LvlInfo : MonoBehaviour {
 	/// </summary>
 	bool checkforAllConnections ()
 	{
-		bool temp = true;
+		bool allConnected = true;
 		
 		for(int i = 0; i < totalAtoms.Length; i++)
 		{
@@ -221,12 +221,12 @@ public class LvlInfo : MonoBehaviour {
 			{
 				if(totalAtoms[i].GetComponent<AtomStats>().getConnections() != 0)
 				{
-					temp = false;
+					allConnected = false;
 				}
 			}
 		}
 
-		return temp;
+		return allConnected;
 	}
 
 	public bool checkforWin ()
@@ -238,9 +238,9 @@ public class LvlInfo : MonoBehaviour {
 			if(LevelEnd == false)
 			{
 				// Visited flags must be reset, or the walk stops at nodes from an earlier search.
-				for(int i = 0; i < searchingTest.Length; i++)
+				for(int i = 0; i < foundAtoms.Length; i++)
 				{
-					searchingTest[i] = null;
+					foundAtoms[i] = null;
 					totalAtoms[i].GetComponent<AtomStats>().setVisited(false);
 				}
 
@@ -248,9 +248,9 @@ public class LvlInfo : MonoBehaviour {
 
 				int amount = 0;
 
-				for(int i = 0; i < searchingTest.Length; i++)
+				for(int i = 0; i < foundAtoms.Length; i++)
 				{
-					if(searchingTest[i] != null)
+					if(foundAtoms[i] != null)
 					{
 						amount++;
 					}
@@ -285,9 +285,9 @@ public class LvlInfo : MonoBehaviour {
 	public void updateAtomCount()
 	{
 		//clear arrays from old data
-		for(int i = 0; i < searchingTest.Length; i++)
+		for(int i = 0; i < foundAtoms.Length; i++)
 		{
-			searchingTest[i] = null;
+			foundAtoms[i] = null;
 			totalAtoms[i].GetComponent<AtomStats>().setVisited(false);
 		}
 
@@ -303,13 +303,13 @@ public class LvlInfo : MonoBehaviour {
 		//search and update absolute numbers in the typeAmounts int[]
 		searchGraph(totalAtoms[firstConnectedAtom]);
 
-		for(int i = 0; i < searchingTest.Length; i++)
+		for(int i = 0; i < foundAtoms.Length; i++)
 		{
-			if(searchingTest[i] != null)
+			if(foundAtoms[i] != null)
 			{
 				// Adds the links each node has made to its type, e.g. a budget-3 node with 1 left
 				// adds 2.
-				typeAmount[searchingTest[i].GetComponent<AtomStats>().getType()] += searchingTest[i].GetComponent<AtomStats>().getBeginningConnections() - searchingTest[i].GetComponent<AtomStats>().getConnections();
+				typeAmount[foundAtoms[i].GetComponent<AtomStats>().getType()] += foundAtoms[i].GetComponent<AtomStats>().getBeginningConnections() - foundAtoms[i].GetComponent<AtomStats>().getConnections();
 			}
 		}
 
