@@ -120,7 +120,7 @@ public class LvlInfo : MonoBehaviour {
 		
 		if(Input.GetKeyUp(KeyCode.F2))
 		{
-			UnityEngine.SceneManagement.SceneManager.LoadScene("Combine");
+			SceneManager.LoadScene("Combine");
 		}
 	}
 
@@ -133,9 +133,7 @@ public class LvlInfo : MonoBehaviour {
 	{
 		Color col;
 
-		if(ColorUtility.TryParseHtmlString(getHex(type), out col))
-		{
-		}
+		ColorUtility.TryParseHtmlString(getHex(type), out col);
 
 		GameObject atm = Instantiate(atom);
 		GameObject atmTxt = Instantiate(atomText);
@@ -389,7 +387,7 @@ public class LvlInfo : MonoBehaviour {
 
 	void loadLevelForReal ()
 	{
-		UnityEngine.SceneManagement.SceneManager.LoadScene(0);
+		SceneManager.LoadScene(0);
 	}
 
 	void checkExit ()

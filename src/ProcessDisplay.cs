@@ -241,7 +241,7 @@ public class ProcessDisplay : MonoBehaviour {
 			// Types marked -1 are left off; all others, including count 0, get a line.
 			if(typeList[i] != -1)
 			{
-				text.text = text.text += ("\n"+ "<color="+hex[i]+">" + characteristics[i] + "</color>"); 
+				text.text += ("\n"+ "<color="+hex[i]+">" + characteristics[i] + "</color>");
 			}
 		}
 	}
